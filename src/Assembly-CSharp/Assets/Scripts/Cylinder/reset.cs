@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ResetCar : MonoBehaviour {
+
+	void Start () {
+		
+	}
+}
