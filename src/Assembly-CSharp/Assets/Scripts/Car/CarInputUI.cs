@@ -25,6 +25,7 @@ public class CarInputUI : CarInput {
 		int steeringTarget = 0;
 		if ( isLeftDown ) steeringTarget = -1;
 		else if ( isRightDown ) steeringTarget = 1;
+		steeringValue = Mathf.SmoothDamp (steeringValue, steeringTarget, ref steeringVelocity, 0.2f);
 	}
 
 	public void OnLeftDown(PointerEventData eventData) {

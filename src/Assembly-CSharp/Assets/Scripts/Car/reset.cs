@@ -11,5 +11,9 @@ public class Controller : MonoBehaviour {
 
 		float a = Input.GetAxis ("Vertical");
 		a = 1f;
+		wheelbackleft.motorTorque = a * MotorForce;
+		wheelbackright.motorTorque = a * MotorForce;
+		wheelfrontleft.steerAngle = CarInput.instance.Steering () * SteerForce;
+		wheelfrontright.steerAngle = CarInput.instance.Steering () * SteerForce;
 	}
 }

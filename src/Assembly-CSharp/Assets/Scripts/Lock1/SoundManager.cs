@@ -16,5 +16,6 @@ public class SoundManager : MonoBehaviour {
 	{
 		enablemusic.SetActive (true);
 		disablemusic.SetActive (false);
+		AudioListener.pause = !AudioListener.pause;
 	}
 }
