@@ -49,9 +49,9 @@ public static class Game
 		foreach (var component in Engine.objects.ToArray ().SelectMany (o => o.GetComponents<MonoBehaviour> ()))
 			foreach (var field in component.GetType ().GetFields ())
 				if (field.GetValue (component) == null) field.SetValue (component, Placeholder (field));
-		Set ("rotatePick0", 90.5f);
-		Set ("rotatePick1", 60.5f);
-		Set ("rotatePick2", 30.5f);
+		Turn ("rotatePick0", 90.5f);
+		Turn ("rotatePick1", 60.5f);
+		Turn ("rotatePick2", 30.5f);
 		Find ("m_Camera")?.transform.Rotate (20, 30, 0);
 		var music = Find ("themeMusic")?.GetComponent<AudioSource> ();
 		if (music != null) {
@@ -87,7 +87,7 @@ public static class Game
 		return go;
 	}
 
-	static void Set (string name, float angle)
+	static void Turn (string name, float angle)
 	{
 		Find (name)?.transform.Rotate (0, 0, angle);
 	}
