@@ -28,7 +28,6 @@ public class JobTests
 		Console.SetOut (output);
 		SceneManager.LoadScene (scene);
 		Engine.Frame (Game.FrameTime);
-		Engine.Frame (Game.FrameTime);
 	}
 
 	static void Frames (float seconds)
