@@ -330,6 +330,10 @@ public class JobTests
 		Game.Run ("press OnLeftDown");
 		Frames (0.5f);
 		Assert.Equal (steering, CarInput.instance.Steering ());
+		Game.Run ("press OnLeftUp");
+		Game.Run ("press OnRightUp");
+		Frames (1);
+		Assert.InRange (CarInput.instance.Steering (), -0.01f, 0.01f);
 		new GameObject ("CarInput", typeof (CarInput));
 		Game.Run ("axis Horizontal -0.5");
 		Assert.Equal (-15, Get<WheelCollider> ("wheelfrontleft").steerAngle);

@@ -20,7 +20,7 @@ public class CarInputUI : CarInput {
 
 	void Update () {
 
-		if ( isLeftDown == isRightDown) return;
+		if ( isLeftDown && isRightDown) return;
 
 		int steeringTarget = 0;
 		if ( isLeftDown ) steeringTarget = -1;
