@@ -154,13 +154,16 @@ public class JobTests
 	public void BombClockAlertsThenExplodes ()
 	{
 		Load ("Cylinder");
+		var clock = Get<CountDown> ("CountDown");
+		Rewind (clock, 10);
 		Game.Run ("press StartCountDown");
 		Assert.True (!Shown ("hideHint") && Get<AudioSource> ("countDownSource").isPlaying);
-		var clock = Get<CountDown> ("CountDown");
 		Rewind (clock, 150);
 		Engine.Frame (Game.FrameTime);
 		Assert.Equal ("0:00:30 ", Get<Text> ("countDownText").text);
 		Assert.True (Get<AudioSource> ("alertSource").isPlaying);
+		Engine.Frame (Game.FrameTime);
+		Assert.Equal (2, output.ToString ().Split ("alertSource plays").Length);
 		Rewind (clock, 30);
 		Engine.Frame (Game.FrameTime);
 		Assert.True (Get<AudioSource> ("bombExplosionSource").isPlaying && !Get<AudioSource> ("countDownSource").isPlaying);

@@ -80,7 +80,7 @@ public class CountDown : MonoBehaviour {
 			r += (secondsLet % 60).ToString ("00") + " ";
 			countDownText.text = r;
 
-			if (Mathf.Round (secondsLet) == 30 && val == 1) {
+			if (Mathf.Round (secondsLet) == 30 && val == 1 && !alertSource.isPlaying) {
 				alertSource.Play ();
 			}
 
@@ -134,6 +134,7 @@ public class CountDown : MonoBehaviour {
 	{
 
 		playInitiate = true;
+		lastChestOpen11 = (ulong)System.DateTime.Now.Ticks;
 		hideHint.SetActive (false);
 		countDownSource.Play ();
 	}
