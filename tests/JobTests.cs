@@ -135,9 +135,12 @@ public class JobTests
 	public void LockClockCountsDownToGameOver ()
 	{
 		Load ("Lock1");
+		var clock = Get<LockPickCountDown> ("LockPickCountDown");
+		Rewind (clock, 60);
+		Engine.Frame (Game.FrameTime);
+		Assert.False (Shown ("gameoverPanelLockPick"));
 		Game.Run ("press Hint");
 		Assert.True (!Shown ("hintPanelLockPick") && Get<AudioSource> ("countDownSourceLockPick").isPlaying);
-		var clock = Get<LockPickCountDown> ("LockPickCountDown");
 		Rewind (clock, 30);
 		Engine.Frame (Game.FrameTime);
 		Assert.Equal ("00:30 ", Get<Text> ("countDownText").text);

@@ -46,6 +46,7 @@ public class LockPickCountDown : MonoBehaviour {
 	// Update is called once per frame
 	void Update() {
 
+		if (hintPanelLockPick.activeSelf) return;
 		ulong diff = ((ulong)System.DateTime.Now.Ticks - lastChestOpen11);
 		m = diff / TimeSpan.TicksPerMillisecond;
 		secondsLet = (msTowait - (float)m) / 1000.0f;
@@ -73,6 +74,7 @@ public class LockPickCountDown : MonoBehaviour {
 	public void Hint()
 	{
 		hintPanelLockPick.SetActive (false);
+		lastChestOpen11 = (ulong)System.DateTime.Now.Ticks;
 		countDownSourceLockPick.Play ();
 	}
 		
