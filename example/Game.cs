@@ -100,6 +100,10 @@ public static class Game
 		var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
 		var rest = string.Join (' ', words.Skip (2));
+		if (words[0] is "enter" or "exit" or "turn" && Find (words[1]) == null) {
+			Console.WriteLine ("no such object");
+			return;
+		}
 		switch (words[0]) {
 		case "press":
 			Press (words[1], words.Length > 2 ? int.Parse (words[2]) : 0);

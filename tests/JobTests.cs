@@ -364,6 +364,8 @@ public class JobTests
 		Load ("terrain");
 		Game.Run ("turn AICar 0 90 0");
 		Same (new Vector3 (1, 0, 0), Get<Rigidbody> ("AICar").velocity);
+		Game.Run ("turn Nothing 0 90 0");
+		Assert.True (Printed ("no such object"));
 	}
 
 	[Fact]
