@@ -48,7 +48,7 @@ public class JobTests
 	// Moves a countdown's recorded start back, as if that much time had passed.
 	static void Rewind (object clock, double seconds)
 	{
-		var start = clock.GetType ().GetField ("lastChestOpen11", BindingFlags.Instance | BindingFlags.NonPublic);
+		var start = clock.GetType ().GetField ("countDownStart", BindingFlags.Instance | BindingFlags.NonPublic);
 		start.SetValue (clock, (ulong)start.GetValue (clock) - (ulong)TimeSpan.FromSeconds (seconds).Ticks);
 	}
 

@@ -10,10 +10,10 @@ public class CountDown : MonoBehaviour {
 	[Header("Timer")]
 	public Text countDownText;
 	public GameObject timerOff;
-	ulong lastChestOpen11;
+	ulong countDownStart;
 	int chestCount2;
-	ulong m;
-	float secondsLet;
+	ulong msPassed;
+	float secondsLeft;
 
 	[Header("AudioSource")]
 	public AudioSource alertSource;
@@ -38,7 +38,7 @@ public class CountDown : MonoBehaviour {
 
 	public int val = 1;
 
-	float msTowait = 180000; //3Min
+	float msToWait = 180000; //3Min
 
 	public void Awake()
 	{
@@ -50,12 +50,12 @@ public class CountDown : MonoBehaviour {
 		
 
 
-		lastChestOpen11 = (ulong)System.DateTime.Now.Ticks;
+		countDownStart = (ulong)System.DateTime.Now.Ticks;
 		PlayerPrefs.SetString ("LastChestOpen11", System.DateTime.Now.Ticks.ToString ());
 
 		chestCount2 = 1;
 
-		lastChestOpen11 = ulong.Parse (PlayerPrefs.GetString ("LastChestOpen11"));
+		countDownStart = ulong.Parse (PlayerPrefs.GetString ("LastChestOpen11"));
 
 		if (PlayerPrefs.GetInt ("skipValueBomb1") == 1)
 		{
@@ -69,22 +69,22 @@ public class CountDown : MonoBehaviour {
 	void Update () {
 
 		if (playInitiate) {
-			ulong diff = ((ulong)System.DateTime.Now.Ticks - lastChestOpen11);
-			m = diff / TimeSpan.TicksPerMillisecond;
-			secondsLet = (msTowait - (float)m) / 1000.0f;
+			ulong diff = ((ulong)System.DateTime.Now.Ticks - countDownStart);
+			msPassed = diff / TimeSpan.TicksPerMillisecond;
+			secondsLeft = (msToWait - msPassed) / 1000.0f;
 			string r = "";
 
-			r += ((int)secondsLet / 3600).ToString () + ":"; 
-			secondsLet -= ((int)secondsLet / 3600) * 3600;
-			r += ((int)secondsLet / 60).ToString ("00") + ":";
-			r += (secondsLet % 60).ToString ("00") + " ";
+			r += ((int)secondsLeft / 3600).ToString () + ":"; 
+			secondsLeft -= ((int)secondsLeft / 3600) * 3600;
+			r += ((int)secondsLeft / 60).ToString ("00") + ":";
+			r += (secondsLeft % 60).ToString ("00") + " ";
 			countDownText.text = r;
 
-			if (Mathf.Round (secondsLet) == 30 && val == 1 && !alertSource.isPlaying) {
+			if (Mathf.Round (secondsLeft) == 30 && val == 1 && !alertSource.isPlaying) {
 				alertSource.Play ();
 			}
 
-			if (secondsLet <= 0 && val == 1) {
+			if (secondsLeft <= 0 && val == 1) {
 
 				StartCoroutine (Plays ());
 				val = 2;
@@ -134,7 +134,7 @@ public class CountDown : MonoBehaviour {
 	{
 
 		playInitiate = true;
-		lastChestOpen11 = (ulong)System.DateTime.Now.Ticks;
+		countDownStart = (ulong)System.DateTime.Now.Ticks;
 		hideHint.SetActive (false);
 		countDownSource.Play ();
 	}

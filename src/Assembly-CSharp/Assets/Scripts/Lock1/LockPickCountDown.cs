@@ -9,14 +9,14 @@ public class LockPickCountDown : MonoBehaviour {
 
 	public Text countDownText;
 	public GameObject timerOff;
-	ulong lastChestOpen11;
+	ulong countDownStart;
 	int chestCount2;
-	ulong m;
-	float secondsLet;
+	ulong msPassed;
+	float secondsLeft;
 
 	public int val = 1;
 
-	float msTowait = 60000; //60sec
+	float msToWait = 60000; //60sec
 	public GameObject gameoverPanelLockPick;
 	public GameObject hintPanelLockPick;
 	public GameObject skipButton;
@@ -28,12 +28,12 @@ public class LockPickCountDown : MonoBehaviour {
 		
 
 
-		lastChestOpen11 = (ulong)System.DateTime.Now.Ticks;
+		countDownStart = (ulong)System.DateTime.Now.Ticks;
 		PlayerPrefs.SetString ("LastChestOpen11", System.DateTime.Now.Ticks.ToString ());
 
 		chestCount2 = 1;
 
-		lastChestOpen11 = ulong.Parse (PlayerPrefs.GetString ("LastChestOpen11"));
+		countDownStart = ulong.Parse (PlayerPrefs.GetString ("LastChestOpen11"));
 
 		if (PlayerPrefs.GetInt ("skipValue1") == 1)
 		{
@@ -47,16 +47,16 @@ public class LockPickCountDown : MonoBehaviour {
 	void Update() {
 
 		if (hintPanelLockPick.activeSelf) return;
-		ulong diff = ((ulong)System.DateTime.Now.Ticks - lastChestOpen11);
-		m = diff / TimeSpan.TicksPerMillisecond;
-		secondsLet = (msTowait - (float)m) / 1000.0f;
+		ulong diff = ((ulong)System.DateTime.Now.Ticks - countDownStart);
+		msPassed = diff / TimeSpan.TicksPerMillisecond;
+		secondsLeft = (msToWait - msPassed) / 1000.0f;
 		string r = "";
 
-		r += ((int)secondsLet / 60).ToString ("00") + ":";
-		r += (secondsLet % 60).ToString ("00") + " ";
+		r += ((int)secondsLeft / 60).ToString ("00") + ":";
+		r += (secondsLeft % 60).ToString ("00") + " ";
 		countDownText.text = r;
 
-		if (secondsLet <= 0) {
+		if (secondsLeft <= 0) {
 
 
 			countDownSourceLockPick.Stop ();
@@ -74,7 +74,7 @@ public class LockPickCountDown : MonoBehaviour {
 	public void Hint()
 	{
 		hintPanelLockPick.SetActive (false);
-		lastChestOpen11 = (ulong)System.DateTime.Now.Ticks;
+		countDownStart = (ulong)System.DateTime.Now.Ticks;
 		countDownSourceLockPick.Play ();
 	}
 		
