@@ -5,7 +5,7 @@ public class Rotation : MonoBehaviour {
 
 	public GameObject cylinder;
 	public GameObject cylinderBig;
-	private float rotaionSpeed=1f;
+	private float rotationSpeed=1f;
 	private float moveSpeed=0.02f;
 	private bool checkUp;
 	private bool checkDown;
@@ -23,11 +23,11 @@ public class Rotation : MonoBehaviour {
 	void Update () {
 		if(checkUp)
 		{
-			cylinder.transform.Rotate (0f,rotaionSpeed,0f);
+			cylinder.transform.Rotate (0f,rotationSpeed,0f);
 		}
 		if(checkDown)
 		{
-			cylinder.transform.Rotate (0f,-rotaionSpeed,0f);
+			cylinder.transform.Rotate (0f,-rotationSpeed,0f);
 		}
 		if(checkRight)
 		{
