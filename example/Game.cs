@@ -100,7 +100,7 @@ public static class Game
 		var words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
 		var rest = string.Join (' ', words.Skip (2));
-		if (words[0] is "enter" or "exit" or "turn" && Find (words[1]) == null) {
+		if (words[0] is "enter" or "exit" or "turn" or "show" && Find (words[1]) == null) {
 			Console.WriteLine ("no such object");
 			return;
 		}
@@ -165,10 +165,6 @@ public static class Game
 
 	static void Show (GameObject go)
 	{
-		if (go == null) {
-			Console.WriteLine ("no such object");
-			return;
-		}
 		Console.WriteLine (go.name + (go.activeSelf ? ": shown" : ": hidden"));
 		foreach (var component in go.GetComponents<Component> ())
 			foreach (var member in component.GetType ().GetMembers (BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly)) {
